@@ -3,9 +3,9 @@ using UnityEngine;
 public class ExitBar: MonoBehaviour 
 {
     /// <summary>
-    /// Being static, this flag is shared by every ExitBar and kept across scene loads.
+    /// Set once this bar has turned, so that each gate turns once per level.
     /// </summary>
-    public static bool can_trigger;
+    public bool can_trigger;
     public GameObject bar;
     void Update () 
 	{

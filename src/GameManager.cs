@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System;
+using EVP;
 
 public class GameManager : MonoBehaviour {
 	public EVP.VehicleController vc;
@@ -166,7 +167,7 @@ public class GameManager : MonoBehaviour {
 	void Update () {
 		vc.steerInput = steer_wheel.GetClampedValue ();
 		string minutes = Mathf.Floor (level_time / 60).ToString ("00");
-		string seconds = (level_time % 60).ToString ("00");//Use this as a string
+		string seconds = Mathf.Floor (level_time % 60).ToString ("00");//Use this as a string
 		level_time_show.text = string.Format("{0:0}:{1:00}",minutes,seconds);
 		if (!is_gameFail && level_time <= 0) {
 			gameObject.GetComponent<TestingOnClick> ().enabled = false;
