@@ -111,8 +111,9 @@ public static class Scenes {
 			make("Body", car.transform, "PlayerCollider").AddComponent<Collider>();
 			make("CarAudio", car.transform, "CarAudio").AddComponent<AudioSource>();
 			GameObject seat = make("DriverSeat", car.transform);
-			seat.AddComponent<Animation>()["LookLeft"].length = 3f;
-			seat.GetComponent<Animation>()["LookLeft"].endEvent = "Complete";
+			AnimationState lookLeft = seat.AddComponent<Animation>()["LookLeft"];
+			lookLeft.length = 3f;
+			lookLeft.endEvent = "Complete";
 			seat.AddComponent<LookLeftComp>();
 			make("Driver", seat.transform, "Driver");
 			make("CarPoint", car.transform, "CarPoint");

@@ -168,17 +168,14 @@ namespace UnityEngine {
 			if (value == activeSelf) {
 				return;
 			}
-			MonoBehaviour[] was = GetComponentsInChildren<MonoBehaviour>();
+			// The behaviours that change state are the active ones after activating, and before deactivating.
+			MonoBehaviour[] was = value ? null : GetComponentsInChildren<MonoBehaviour>();
 			activeSelf = value;
-			if (value) {
-				foreach (MonoBehaviour b in GetComponentsInChildren<MonoBehaviour>()) {
+			foreach (MonoBehaviour b in was ?? GetComponentsInChildren<MonoBehaviour>()) {
+				if (value) {
 					Engine.wake(b);
-				}
-			} else {
-				foreach (MonoBehaviour b in was) {
-					if (b.awake && b.enabled) {
-						Engine.send(b, "OnDisable");
-					}
+				} else if (b.awake && b.enabled) {
+					Engine.send(b, "OnDisable");
 				}
 			}
 		}
@@ -536,10 +533,11 @@ namespace UnityEngine {
 
 		public AnimationState this[string name] {
 			get {
-				if (!states.ContainsKey(name)) {
-					states[name] = new AnimationState();
+				AnimationState state;
+				if (!states.TryGetValue(name, out state)) {
+					state = states[name] = new AnimationState();
 				}
-				return states[name];
+				return state;
 			}
 		}
 
@@ -552,9 +550,10 @@ namespace UnityEngine {
 				s.Value.playing = false;
 				s.Value.time = 0;
 			}
-			if (!this[name].playing) {
-				this[name].playing = true;
-				this[name].time = 0;
+			AnimationState state = this[name];
+			if (!state.playing) {
+				state.playing = true;
+				state.time = 0;
 				Debug.Log("animation: " + gameObject.name + " " + name);
 			}
 		}
