@@ -52,6 +52,8 @@ public class GameManager : MonoBehaviour {
 	public bool is_video_loaded;
 	public float[] level_timer;
 	public Sprite my_sprite;
+	private bool is_rack_view;
+	private GameObject[] parking_objects;
 
 	public GameObject[] cars;
 	public bl_MiniMap mini_map;
@@ -82,6 +84,14 @@ public class GameManager : MonoBehaviour {
 	public void gameReward(){
 		level_time = 30;
 		is_gameFail = false;
+		calculation_start = true;
+		foreach (GameObject i in parking_objects) {
+			i.SetActive (true);
+		}
+		GameObject.FindGameObjectWithTag ("Player").GetComponent<RigidbodyPause> ().pause = is_rack_view;
+		Camera.main.GetComponent<EVP.VehicleCameraController> ().enabled = !is_rack_view;
+		Camera.main.GetComponent<CamChange> ().enabled = is_rack_view;
+		enableRackCLick (is_rack_view);
 		if(Camera.main.GetComponent<CamChange>().enabled){
 			activatingPanels(0,2);
 		}else{
@@ -179,13 +189,14 @@ public class GameManager : MonoBehaviour {
 				activatingPanels (6);
 			}
 			is_gameFail = true;
-			GameObject[] g = GameObject.FindGameObjectsWithTag ("Parking");
+			parking_objects = GameObject.FindGameObjectsWithTag ("Parking");
 			GameObject.FindGameObjectWithTag ("Player").GetComponent<RigidbodyPause> ().pause = false;
 			vc.brakeInput = 1f;
-			foreach (GameObject i in g) {
+			foreach (GameObject i in parking_objects) {
 				i.SetActive (false);
 			}
 			Camera.main.SendMessage ("gameFail");
+			is_rack_view = Camera.main.GetComponent<CamChange> ().enabled;
 			Camera.main.GetComponent<CamChange> ().enabled = false;
 			Camera.main.GetComponent<EVP.VehicleCameraController> ().enabled = true;
 			calculation_start = false;

@@ -15,7 +15,7 @@ public class LevelSelection : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		current_level = PlayerPrefs.GetInt ("LevelNo"); 
+		current_level = Mathf.Min (PlayerPrefs.GetInt ("LevelNo"), levels.Length - 1); 
 		unlockingLevels (current_level);
 		if (PlayerPrefs.GetInt ("RemoveAds") != 1) {
 			MoPubAds.showAd (MoPubAds._interstitialOnStartId);
@@ -28,13 +28,13 @@ public class LevelSelection : MonoBehaviour {
 				levels[k].SetActive (false);
 			}else{
 				levels[k].SetActive (true);
-				for(int n=0;n<selected_levels.Length;n++){
-					if(n == val){
-						selected_levels[n].SetActive (true);
-					}else{
-						selected_levels[n].SetActive (false);
-					}
-				}
+			}
+		}
+		for(int n=0;n<selected_levels.Length;n++){
+			if(n == val){
+				selected_levels[n].SetActive (true);
+			}else{
+				selected_levels[n].SetActive (false);
 			}
 		}
 	}

@@ -10,8 +10,9 @@ public class MarketEnterTrigger : MonoBehaviour {
 			for (int i = 0; i < anim.Length; i++) {
 				anim [i].Play ("DoorOpen");
 			}
+			StopAllCoroutines ();
+			StartCoroutine (Wait (3f));
 		}
-		StartCoroutine (Wait (3f));
 	}
 
 	IEnumerator Wait(float wait){

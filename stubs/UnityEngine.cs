@@ -111,6 +111,10 @@ namespace UnityEngine {
 			step(r);
 		}
 
+		internal static void stop(MonoBehaviour owner) {
+			routines.RemoveAll(r => r.owner == owner);
+		}
+
 		static void step(Routine r) {
 			r.frame = frames;
 			if (!r.body.MoveNext()) {
@@ -281,6 +285,10 @@ namespace UnityEngine {
 		public void StartCoroutine(IEnumerator body) {
 			Engine.start(this, body);
 		}
+
+		public void StopAllCoroutines() {
+			Engine.stop(this);
+		}
 	}
 
 	public class WaitForSeconds {
@@ -409,6 +417,10 @@ namespace UnityEngine {
 
 		public static float Floor(float f) {
 			return (float)Math.Floor(f);
+		}
+
+		public static int Min(int a, int b) {
+			return Math.Min(a, b);
 		}
 	}
 

@@ -175,6 +175,9 @@ public class LevelTests : Play {
 		Assert.True(shows("LevelFailed"));
 		run("press LevelManager gameReward", "press LevelManager videoLoadedOrNot false", "press LevelManager RewardedVideo Watch");
 		Assert.True(shows("LevelFailed"));
+		start("newGamePlay");
+		run("drive Rack1", "wait 121", "press LevelManager RewardedVideo Watch", "wait 3", "pick Mangoes");
+		Assert.True(shows("Cart") && shows("Bay") && paused && manager.calculation_start);
 	}
 
 	[Fact]

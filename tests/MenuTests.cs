@@ -36,6 +36,10 @@ public class MenuTests : Play {
 		Assert.True(shows("Selected2") && !shows("Selected3"));
 		Assert.Contains("scene: newGamePlay", run("press LevelSelection nextBtn", "wait 0.1"));
 		Assert.Equal("Pastry Flour", text("Item1"));
+		start("LevelSelection", 10);
+		Assert.True(shows("Selected10"));
+		run("press LevelSelection nextBtn", "wait 0.1");
+		Assert.Equal("Elbow Pasta", text("Item1"));
 		start("LevelSelection");
 		Assert.Contains("scene: MainMenu", run("press LevelSelection backBtn"));
 	}
