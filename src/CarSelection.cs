@@ -65,7 +65,7 @@ public class CarSelection : MonoBehaviour
         if (count == 5)
             count = 4;
         txtShow();
-        GoogleAnalytics.instance.SendlogForView(global::GameAnalytics_Views.CarSelection_View);
+        GoogleAnalytics.instance.SendlogForView(GameAnalytics_Views.CarSelection_View);
         carSelection();
         MoPubAds.hideBanner();
         MoPubAds.showAd(MoPubAds._interstitialOnStartId);
