@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MainMenu : MonoBehaviour {
 
-	private bool is_main;
+	private bool is_exit;
 	public GameObject main_menu;
 	public GameObject exit_dailogue;
 	public GameObject btn_removeAds;
@@ -31,9 +31,9 @@ public class MainMenu : MonoBehaviour {
 			AGameUtils.SendFeedbackMail ();
 		} else if (name == "Exit") {
 			MoPubAds.showAd (MoPubAds._interstitialOnStartId);
-			is_main = true;
+			is_exit = true;
 		} else if (name == "No") {
-			is_main = false;
+			is_exit = false;
 		} else if (name == "Yes") {
 			Application.Quit ();
 		}else if(name == "RemoveAds"){
@@ -41,7 +41,7 @@ public class MainMenu : MonoBehaviour {
 	}
 
 	void Update () {
-		if (is_main) {
+		if (is_exit) {
 			exit_dailogue.SetActive (true);
 			main_menu.SetActive (false);
 		} else {
